@@ -11,6 +11,33 @@ namespace ELBEREX.EMRDoctOrder
     public partial class XtraUCDrugInpatientTaken : DevExpress.XtraEditors.XtraUserControl, EmrEditUCInterface
     {
         /// <summary>
+        /// 加载当前病人本次住院的出院带药和药房列表
+        /// </summary>
+        private void XtraUCDrugInpatientTaken_Load(object sender, EventArgs e)
+        {
+            m_strPatientID = EmrSysPubVar.getCurPatientID();
+            m_nVisitID = EmrSysPubVar.getCurVisitID();
+            string strPatientID = (m_strPatientID ?? "").Replace("'", "''");
+            string strSql = "select DRUG_INPATIENT_TAKEN.*,SERIAL_NO as KEEP_OLD_ORDER_NO,1 as KEEP_OLD_ORDER_SUB_NO,'A' as ORDER_CLASS,SERIAL_NO as ORDER_NO,1 as ORDER_SUB_NO,DRUG_NAME as ORDER_TEXT,DRUG_CODE as ORDER_CODE from DRUG_INPATIENT_TAKEN where patient_id='" + strPatientID + "' and visit_id=" + m_nVisitID + " order by SERIAL_NO";
+            m_dsDoctorOrders = DALUseSpecial.Query(strSql, m_strDBConnet);
+            if (m_dsDoctorOrders.Tables.Count > 0)
+            {
+                dtGroupOrderItems = m_dsDoctorOrders.Tables[0];
+                gridGroupOrderItems.DataSource = m_dsDoctorOrders.Tables[0];
+            }
+            //药房
+            strSql = "SELECT DEPT_CODE,DEPT_NAME FROM DEPT_DICT WHERE DEPT_CODE IN (SELECT STORAGE FROM DRUG_STOCK) ORDER BY DEPT_CODE";
+            m_dsDispensary = DALUseSpecial.Query(strSql, m_strDBConnet);
+            if (m_dsDispensary.Tables.Count > 0)
+            {
+                foreach (DataRow dr in m_dsDispensary.Tables[0].Rows)
+                    cboDept.Items.Add(dr["DEPT_NAME"].ToString());
+                if (cboDept.Items.Count > 0)
+                    cboDept.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
         /// Builds one prescription sheet per five printed drug lines: dtBase holds the patient
         /// header as label/value rows, dtPre holds five slot rows that are refilled for each sheet.
         /// </summary>

@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
+using Npgsql;
 using ELBEREX.EmrSysDAL;
-using ELBEREX.EmrSysCom.ParseTool;
 using ELBEREX.EmrSysCom;
 using ELBEREX.EMRDoctOrderPub;
-using ELBEREX.EMREdit;
 using DevExpress.XtraGrid.Views.Grid;
 namespace ELBEREX.EMRDoctOrder
 {
@@ -1311,9 +1310,9 @@ namespace ELBEREX.EMRDoctOrder
             if (dsTemp.Tables.Count > 0)
             {
                 dtGroupOrderMaster = dsTemp.Tables[0];
-                // Items are appended without clearing, so the combo index and the
-                // dtGroupOrderMaster row index stay paired only while one department's list is
-                // loaded.
+                // The list is emptied before the department's sets are added, so that the combo index
+                // and the dtGroupOrderMaster row index stay paired.
+                cboGroupOrderMaster.Items.Clear();
                 foreach (DataRow dr in dtGroupOrderMaster.Rows)
                     cboGroupOrderMaster.Items.Add(dr["TITLE"].ToString());
                 if (cboGroupOrderMaster.Items.Count > 0)
@@ -1327,6 +1326,14 @@ namespace ELBEREX.EMRDoctOrder
         #region 套餐医嘱
         private void cboGroupOrderMaster_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Index -1: the list has been emptied (another department, or its last set deleted).
+            // Unsaved edits are offered for saving, then no set is loaded.
+            if (cboGroupOrderMaster.SelectedIndex < 0)
+            {
+                cmdCheckIsUnSave();
+                m_strGroupOrderID = "";
+                FillGroupOrderItems(m_strGroupOrderID);
+            }
             // The edit buttons stay disabled unless a set row actually loads; FillGroupOrderItems
             // turns them back on.
             btnAdd.Enabled = false;
@@ -1338,7 +1345,7 @@ namespace ELBEREX.EMRDoctOrder
             {
                 if (dtGroupOrderMaster.IsInitialized)
                 {
-                    if (dtGroupOrderMaster.Rows.Count > cboGroupOrderMaster.SelectedIndex)
+                    if (cboGroupOrderMaster.SelectedIndex >= 0 && dtGroupOrderMaster.Rows.Count > cboGroupOrderMaster.SelectedIndex)
                     {
                         // Unsaved edits to the old set must be offered for saving before
                         // m_strGroupOrderID and the item table are replaced by the newly selected
@@ -1363,6 +1370,9 @@ namespace ELBEREX.EMRDoctOrder
             btnChildorder.Enabled = true;
             btnSave.Enabled = true;
             btnDelete.Enabled = true;
+            // The queued deletes belong to the rows that this load replaces.
+            m_dtDeletedOrders.Rows.Clear();
+            m_bDeleteOperation = false;
             m_dsDoctorOrders = PubUtil.CreateInstance().getGroupOrdersItems(strGroupOrderID);
             if (m_dsDoctorOrders.Tables.Count > 0)
             {
@@ -1374,7 +1384,7 @@ namespace ELBEREX.EMRDoctOrder
                     if (dr["ORDER_CODE"] != DBNull.Value)
                     {
                         //是否有收费项目
-                        dr["ITEM_PRICE_LIST_COUNT"] = PubUtil.CreateInstance().getItemPriceListCount(dr["ORDER_CLASS"].ToString(), dr["ORDER_CODE"].ToString());
+                        dr["ITEM_PRICE_LIST_COUNT"] = getItemPriceListCount(dr["ORDER_CLASS"].ToString(), dr["ORDER_CODE"].ToString());
                     }
                     else
                         dr["ITEM_PRICE_LIST_COUNT"] = 1;
@@ -1464,7 +1474,7 @@ namespace ELBEREX.EMRDoctOrder
         {
             DataTable dtTemp = new DataTable();
             DataSet dsTemp = new DataSet();
-            string strSql = "SELECT b.DATA_TABLE_NAME,b.DATA_INPUT_FIELD,b.DATA_CODE_FIELD,b.DATA_NAME_FIELD,b.DATA_FILTER FROM OUTER_CODING_CONFIG a,OUTER_GENERATION b ";
+            string strSql = "SELECT b.DATA_TABLE_NAME,b.DATA_INPUT_FIELD,b.DATA_CODE_FIELD,b.DATA_NAME_FIELD,b.DATA_FILTER,b.DATA_SPEC_FIELD FROM OUTER_CODING_CONFIG a,OUTER_GENERATION b ";
             strSql = strSql + " WHERE upper(a.TOPIC)='" + strClass.ToUpper().Replace("'", "''") + "' AND upper(a.DICT_FILE_NAME)=upper(b.DICT_FILE_NAME)";
             dsTemp = DALUseSpecial.Query(strSql, m_strDBConnet);
             if (dsTemp.Tables.Count > 0)
@@ -1475,13 +1485,15 @@ namespace ELBEREX.EMRDoctOrder
                     strDATA_INPUT_FIELD = "",
                     strDATA_CODE_FIELD = "",
                     strDATA_NAME_FIELD = "",
-                    strDATA_FILTER = "";
+                    strDATA_FILTER = "",
+                    strDATA_SPEC_FIELD = "";
                     DataRow dr = dsTemp.Tables[0].Rows[0];
                     if (dr["DATA_TABLE_NAME"] != DBNull.Value) strDATA_TABLE_NAME = dr["DATA_TABLE_NAME"].ToString();
                     if (dr["DATA_INPUT_FIELD"] != DBNull.Value) strDATA_INPUT_FIELD = dr["DATA_INPUT_FIELD"].ToString();
                     if (dr["DATA_CODE_FIELD"] != DBNull.Value) strDATA_CODE_FIELD = dr["DATA_CODE_FIELD"].ToString();
                     if (dr["DATA_NAME_FIELD"] != DBNull.Value) strDATA_NAME_FIELD = dr["DATA_NAME_FIELD"].ToString();
                     if (dr["DATA_FILTER"] != DBNull.Value) strDATA_FILTER = dr["DATA_FILTER"].ToString();
+                    if (dr["DATA_SPEC_FIELD"] != DBNull.Value) strDATA_SPEC_FIELD = dr["DATA_SPEC_FIELD"].ToString();
                     // The lookup is configured by table: exactly one config row must match the
                     // topic. An empty or "0" table name means that topic has no dictionary, and an
                     // empty table is returned.
@@ -1490,7 +1502,9 @@ namespace ELBEREX.EMRDoctOrder
                     // SQL as they stand, so they must be valid identifiers and expressions.
                     strSql = "SELECT " + strDATA_INPUT_FIELD + " as INPUT_CODE,  ";
                     strSql = strSql + " " + strDATA_CODE_FIELD + " as ITEM_CODE,  ";
-                    strSql = strSql + " " + strDATA_NAME_FIELD + " as ITEM_NAME  ";
+                    strSql = strSql + " " + strDATA_NAME_FIELD + " as ITEM_NAME,  ";
+                    // A dictionary without a spec field gives NULL, so the picked row carries no spec.
+                    strSql = strSql + " " + (strDATA_SPEC_FIELD.Length > 0 ? strDATA_SPEC_FIELD : "NULL") + " as DRUG_SPEC  ";
                     strSql = strSql + " FROM " + strDATA_TABLE_NAME + "  ";
                     if (strDATA_FILTER.Length > 0)
                         strSql = strSql + " WHERE  " + strDATA_FILTER + "  ";
@@ -1512,7 +1526,7 @@ namespace ELBEREX.EMRDoctOrder
             strOrderClass = drTemp["order_class"].ToString();
             // The price flag is recomputed for the newly chosen code before the text is written,
             // so that the red highlight follows the pick.
-            drTemp["ITEM_PRICE_LIST_COUNT"] = PubUtil.CreateInstance().getItemPriceListCount(strOrderClass, strCode);
+            drTemp["ITEM_PRICE_LIST_COUNT"] = getItemPriceListCount(strOrderClass, strCode);
             // An empty column name means there is no target cell; the price flag has already been
             // set but no text or code is written.
             if (strColumnName.Length == 0) return;
@@ -1575,7 +1589,7 @@ namespace ELBEREX.EMRDoctOrder
                 }
                 if (bByPhone)
                 {
-                    m_dtPyInputDict = PubUtil.CreateInstance().getPyInput(strTopic, "");
+                    m_dtPyInputDict = getPyInput(strTopic);
                     if (m_dtPyInputDict.Rows.Count > 0)
                     {
                         txtPhone.Text = "";
@@ -1886,6 +1900,60 @@ namespace ELBEREX.EMRDoctOrder
             if (MessageBox.Show("医嘱已修改，保存吗？", "信息", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 cmdSave();
             return;
+        }
+        /// <summary>
+        /// 保存套餐医嘱：删除已删除的医嘱和修改前的医嘱，再插入新增和修改的医嘱（同一事务），然后重新加载
+        /// </summary>
+        private void cmdSave()
+        {
+            // All deletes come before the inserts, so a renumbered row may take another row's old
+            // key without writing over it.
+            string strSql = "";
+            List<NpgsqlParameter> lstParms = new List<NpgsqlParameter>();
+            lstParms.Add(new NpgsqlParameter("id", m_strGroupOrderID));
+            int n = 0;
+            foreach (DataRow dr in m_dtDeletedOrders.Rows)
+            {
+                strSql += "DELETE FROM GROUP_ORDER_ITEMS WHERE GROUP_ORDER_ID=@id AND ITEM_NO=@no" + n + " AND ITEM_SUB_NO=@sub" + n + ";";
+                lstParms.Add(new NpgsqlParameter("no" + n, dr["ITEM_NO"]));
+                lstParms.Add(new NpgsqlParameter("sub" + n, dr["ITEM_SUB_NO"]));
+                n++;
+            }
+            foreach (DataRow dr in dtGroupOrderItems.Rows)
+            {
+                if (dr.RowState != DataRowState.Modified) continue;
+                strSql += "DELETE FROM GROUP_ORDER_ITEMS WHERE GROUP_ORDER_ID=@id AND ITEM_NO=@no" + n + " AND ITEM_SUB_NO=@sub" + n + ";";
+                lstParms.Add(new NpgsqlParameter("no" + n, dr["KEEP_OLD_ITEM_NO"]));
+                lstParms.Add(new NpgsqlParameter("sub" + n, dr["KEEP_OLD_ITEM_SUB_NO"]));
+                n++;
+            }
+            string[] strFields = { "ITEM_NO", "ITEM_SUB_NO", "REPEAT_INDICATOR", "ORDER_CLASS", "ORDER_TEXT", "ORDER_CODE", "ORDER_SPEC", "DOSAGE",
+                "DOSAGE_UNITS", "ADMINISTRATION", "FREQUENCY", "FREQ_COUNTER", "FREQ_INTERVAL", "FREQ_INTERVAL_UNIT" };
+            foreach (DataRow dr in dtGroupOrderItems.Rows)
+            {
+                if (dr.RowState != DataRowState.Added && dr.RowState != DataRowState.Modified) continue;
+                string strValues = "@id";
+                foreach (string strField in strFields)
+                {
+                    strValues += ",@" + strField + n;
+                    lstParms.Add(new NpgsqlParameter(strField + n, dr[strField]));
+                }
+                strSql += "INSERT INTO GROUP_ORDER_ITEMS (GROUP_ORDER_ID," + string.Join(",", strFields) + ") VALUES (" + strValues + ");";
+                n++;
+            }
+            if (strSql.Length > 0)
+            {
+                try
+                {
+                    DALUseSpecial.ExecuteSql(strSql, m_strDBConnet, lstParms.ToArray());
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("保存失败：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+            }
+            FillGroupOrderItems(m_strGroupOrderID);
         }
         #region 新增 插入 删除
         private void cmdNew()
@@ -2294,7 +2362,7 @@ namespace ELBEREX.EMRDoctOrder
             DataRow drTemp = dtGroupOrderItems.Rows[nCurrentRow];
             if (strColumnName.Equals("ADMINISTRATION"))
             {
-                m_dtAdministratorDict = PubUtil.CreateInstance().getAdministratorDict();
+                m_dtAdministratorDict = getAdministratorDict();
                 gridAdministrator.DataSource = m_dtAdministratorDict;
                 txtAdministrator.Text = "";
                 panelAdministrator.Visible = true;
@@ -2304,7 +2372,7 @@ namespace ELBEREX.EMRDoctOrder
             {
                 if (drTemp["ORDER_CLASS"].ToString().Equals("A") && drTemp["ORDER_CODE"] != DBNull.Value)
                 {
-                    gridSpecVsDosage.DataSource = PubUtil.CreateInstance().getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
+                    gridSpecVsDosage.DataSource = getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
                     panelSpecVsDosage.Visible = true;
                     gridSpecVsDosage.Focus();
                 }
@@ -2371,7 +2439,7 @@ namespace ELBEREX.EMRDoctOrder
                         {
                             if (drTemp["ORDER_CODE"] != DBNull.Value)
                             {
-                                DataTable dtTemp = PubUtil.CreateInstance().getSpec(drTemp["ORDER_CODE"].ToString(), m_strDispensary);
+                                DataTable dtTemp = getSpec(drTemp["ORDER_CODE"].ToString(), m_strDispensary);
                                 if (dtTemp.Rows.Count >= 1)
                                 {
                                     decimal dQty = Convert.ToDecimal(drTemp["dosage"].ToString());//用量
@@ -2381,7 +2449,7 @@ namespace ELBEREX.EMRDoctOrder
                                     // mg ordered against 0.25 g per unit, with ratio 1000 from g
                                     // to mg, gives 500/250 = 2 units. A result of 10 or more shows
                                     // a warning. A ratio of -1 (unknown) skips the check.
-                                    decimal dConversion_Ratio = PubUtil.CreateInstance().f_conversion_units(dtTemp.Rows[0]["DOSE_UNITS"].ToString(), strDosageUnits);
+                                    decimal dConversion_Ratio = f_conversion_units(dtTemp.Rows[0]["DOSE_UNITS"].ToString(), strDosageUnits);
                                     if (dConversion_Ratio > 0)
                                     {
                                         if (dtTemp.Rows[0]["dose_per_unit"] != DBNull.Value && dtTemp.Rows[0]["dose_per_unit"].ToString() != "")
@@ -2407,7 +2475,7 @@ namespace ELBEREX.EMRDoctOrder
                 case "DOSAGE":
                     if (drTemp["ORDER_CLASS"].ToString() == "A" && drTemp["ORDER_CODE"] != DBNull.Value)
                     {
-                        gridSpecVsDosage.DataSource = PubUtil.CreateInstance().getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
+                        gridSpecVsDosage.DataSource = getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
                         string strSpecLists = "";
                         for (int i = 0; i < gridViewSpecVsDosage.DataRowCount; i++)
                         {
@@ -2658,7 +2726,7 @@ namespace ELBEREX.EMRDoctOrder
                             }
                             if (drTemp["ORDER_CLASS"].ToString() == "A" && drTemp["ORDER_CODE"] != DBNull.Value)
                             {
-                                gridSpecVsDosage.DataSource = PubUtil.CreateInstance().getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
+                                gridSpecVsDosage.DataSource = getSpecVsDosage(drTemp["ORDER_CODE"].ToString());
                                 string strSpecLists = "";
                                 for (int i = 0; i < gridViewSpecVsDosage.DataRowCount; i++)
                                 {
@@ -2858,6 +2926,9 @@ namespace ELBEREX.EMRDoctOrder
             if (MessageBox.Show("确实要删除该套餐医嘱吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) return;
             if (PubUtil.CreateInstance().getboolDeleteGroupOrderMaster(m_strGroupOrderID))
             {
+                // Reloading the deleted set (now empty) drops its unsaved edits, so they are not
+                // offered for saving when the list moves on.
+                FillGroupOrderItems(m_strGroupOrderID);
                 // The combo and the table are removed at the same index so that they stay aligned.
                 // When the last set goes, the item list is cleared and editing is disabled.
                 dtGroupOrderMaster.Rows.RemoveAt(cboGroupOrderMaster.SelectedIndex);
