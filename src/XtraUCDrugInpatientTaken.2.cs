@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using ELBEREX.EmrSysCom;
 using ELBEREX.EmrSysDAL;
+using Npgsql;
 
 namespace ELBEREX.EMRDoctOrder
 {
@@ -17,9 +18,8 @@ namespace ELBEREX.EMRDoctOrder
         {
             m_strPatientID = EmrSysPubVar.getCurPatientID();
             m_nVisitID = EmrSysPubVar.getCurVisitID();
-            string strPatientID = (m_strPatientID ?? "").Replace("'", "''");
-            string strSql = "select DRUG_INPATIENT_TAKEN.*,SERIAL_NO as KEEP_OLD_ORDER_NO,1 as KEEP_OLD_ORDER_SUB_NO,'A' as ORDER_CLASS,SERIAL_NO as ORDER_NO,1 as ORDER_SUB_NO,DRUG_NAME as ORDER_TEXT,DRUG_CODE as ORDER_CODE from DRUG_INPATIENT_TAKEN where patient_id='" + strPatientID + "' and visit_id=" + m_nVisitID + " order by SERIAL_NO";
-            m_dsDoctorOrders = DALUseSpecial.Query(strSql, m_strDBConnet);
+            string strSql = "select DRUG_INPATIENT_TAKEN.*,SERIAL_NO as KEEP_OLD_ORDER_NO,1 as KEEP_OLD_ORDER_SUB_NO,'A' as ORDER_CLASS,SERIAL_NO as ORDER_NO,1 as ORDER_SUB_NO,DRUG_NAME as ORDER_TEXT,DRUG_CODE as ORDER_CODE from DRUG_INPATIENT_TAKEN where patient_id=@patient_id and visit_id=@visit_id order by SERIAL_NO";
+            m_dsDoctorOrders = DALUseSpecial.Query(strSql, m_strDBConnet, new NpgsqlParameter("patient_id", m_strPatientID), new NpgsqlParameter("visit_id", m_nVisitID));
             if (m_dsDoctorOrders.Tables.Count > 0)
             {
                 dtGroupOrderItems = m_dsDoctorOrders.Tables[0];

@@ -1310,8 +1310,10 @@ namespace ELBEREX.EMRDoctOrder
             if (dsTemp.Tables.Count > 0)
             {
                 dtGroupOrderMaster = dsTemp.Tables[0];
-                // The list is emptied before the department's sets are added, so that the combo index
-                // and the dtGroupOrderMaster row index stay paired.
+                // The selection is dropped first (Items.Clear raises no SelectedIndexChanged), so the
+                // set left behind is offered for saving and the grid emptied; then the list is
+                // emptied, so that the combo index and the dtGroupOrderMaster row index stay paired.
+                cboGroupOrderMaster.SelectedIndex = -1;
                 cboGroupOrderMaster.Items.Clear();
                 foreach (DataRow dr in dtGroupOrderMaster.Rows)
                     cboGroupOrderMaster.Items.Add(dr["TITLE"].ToString());
@@ -1326,8 +1328,9 @@ namespace ELBEREX.EMRDoctOrder
         #region 套餐医嘱
         private void cboGroupOrderMaster_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index -1: the list has been emptied (another department, or its last set deleted).
-            // Unsaved edits are offered for saving, then no set is loaded.
+            // Index -1: no set is selected (the list is refilled for another department, or the
+            // selected set was deleted). Unsaved edits are offered for saving, then the grid is
+            // emptied.
             if (cboGroupOrderMaster.SelectedIndex < 0)
             {
                 cmdCheckIsUnSave();

@@ -63,11 +63,15 @@ namespace ELBEREX.EMRDoctOrder
                 SizeF sz = g.MeasureString(m_strTitle, fontTitle);
                 g.DrawString(m_strTitle, fontTitle, Brushes.Black, fLeft + (fWidth - sz.Width) / 2, y);
                 y += sz.Height + 10;
-                //病人信息，每行三项
+                //病人信息，每行三项，内容过长时后一项右移
                 float fHeight = font.GetHeight(g) + 6;
+                float x = fLeft;
                 for (int i = 0; i < m_dtBase.Rows.Count; i++)
                 {
-                    g.DrawString(m_dtBase.Rows[i][0].ToString() + "：" + m_dtBase.Rows[i][1].ToString(), font, Brushes.Black, fLeft + (i % 3) * fWidth / 3, y);
+                    string strText = m_dtBase.Rows[i][0].ToString() + "：" + m_dtBase.Rows[i][1].ToString();
+                    x = (i % 3 == 0) ? fLeft : Math.Max(x, fLeft + (i % 3) * fWidth / 3);
+                    g.DrawString(strText, font, Brushes.Black, x, y);
+                    x += g.MeasureString(strText, font).Width + 6;
                     if (i % 3 == 2 || i == m_dtBase.Rows.Count - 1) y += fHeight;
                 }
                 g.DrawLine(Pens.Black, fLeft, y, fLeft + fWidth, y);

@@ -21,8 +21,6 @@ namespace DevExpress.XtraEditors
     /// <summary>A Label; Appearance.ForeColor / Font are passed on to the label.</summary>
     public class LabelControl : Label
     {
-        private BorderStyles m_borderStyle = BorderStyles.Default;
-
         public LabelControl()
         {
             AutoSize = true;
@@ -36,26 +34,13 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LabelAutoSizeMode AutoSizeMode { get; set; } = LabelAutoSizeMode.Default;
 
-        public new BorderStyles BorderStyle
-        {
-            get { return m_borderStyle; }
-            set
-            {
-                m_borderStyle = value;
-                base.BorderStyle = value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D
-                    : value == BorderStyles.Simple || value == BorderStyles.Flat ? System.Windows.Forms.BorderStyle.FixedSingle
-                    : System.Windows.Forms.BorderStyle.None;
-            }
-        }
+        public new BorderStyles BorderStyle { get; set; }
     }
 
     /// <summary>A Panel; when shown (and not docked) it comes to the front, above a grid.</summary>
     public class PanelControl : Panel, ISupportInitialize
     {
-        public PanelControl()
-        {
-            base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-        }
+        public PanelControl() { base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle; }
 
         protected override void SetVisibleCore(bool value)
         {

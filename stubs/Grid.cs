@@ -17,10 +17,7 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace DevExpress.XtraGrid
 {
     /// <summary>Look-only style condition (kept so that designer code compiles).</summary>
-    public class StyleFormatCondition
-    {
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
-    }
+    public class StyleFormatCondition { }
 
     public class EmbeddedNavigatorStub
     {
@@ -51,7 +48,7 @@ namespace DevExpress.XtraGrid
         public List<BaseView> ViewCollection { get; } = new List<BaseView>();
         public EmbeddedNavigatorStub EmbeddedNavigator { get; } = new EmbeddedNavigatorStub();
 
-        internal GridView View { get { return m_mainView as GridView; } }
+        internal GridView View => m_mainView as GridView;
 
         public BaseView MainView
         {
@@ -59,8 +56,7 @@ namespace DevExpress.XtraGrid
             set
             {
                 if (m_mainView == value) return;
-                if (View != null) View.Detach();
-                m_mainView = value;
+                m_mainView = value; // set once by designer code
                 if (value == null) return;
                 value.SetGridControl(this);
                 if (View != null) View.Attach(this, DataView);
@@ -83,24 +79,15 @@ namespace DevExpress.XtraGrid
             get
             {
                 if (m_dataSource is DataView) return (DataView)m_dataSource;
-                if (m_dataSource is DataTable) return ((DataTable)m_dataSource).DefaultView;
-                DataSet ds = m_dataSource as DataSet;
-                if (ds != null && ds.Tables.Count > 0) return ds.Tables[0].DefaultView;
-                return null;
+                return m_dataSource is DataTable ? ((DataTable)m_dataSource).DefaultView : null;
             }
         }
 
         public void BeginInit() { }
 
-        public void EndInit()
-        {
-            if (View != null) View.LayoutChanged();
-        }
+        public void EndInit() { if (View != null) View.LayoutChanged(); }
 
-        internal void RaiseKeyDown(KeyEventArgs e)
-        {
-            OnKeyDown(e);
-        }
+        internal void RaiseKeyDown(KeyEventArgs e) { OnKeyDown(e); }
 
         protected override void OnGotFocus(EventArgs e)
         {
@@ -140,10 +127,7 @@ namespace DevExpress.XtraGrid
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            if (m_owner.View == null) base.OnKeyDown(e);
-        }
+        protected override void OnKeyDown(KeyEventArgs e) { if (m_owner.View == null) base.OnKeyDown(e); }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
@@ -176,15 +160,9 @@ namespace DevExpress.XtraGrid
             base.OnMouseUp(e);
         }
 
-        protected override void OnDoubleClick(EventArgs e)
-        {
-            if (m_owner.View == null) base.OnDoubleClick(e);
-        }
+        protected override void OnDoubleClick(EventArgs e) { if (m_owner.View == null) base.OnDoubleClick(e); }
 
-        protected override void OnMouseDoubleClick(MouseEventArgs e)
-        {
-            if (m_owner.View == null) base.OnMouseDoubleClick(e);
-        }
+        protected override void OnMouseDoubleClick(MouseEventArgs e) { if (m_owner.View == null) base.OnMouseDoubleClick(e); }
     }
 }
 
@@ -220,22 +198,14 @@ namespace DevExpress.XtraGrid.Columns
         public bool Visible { get { return m_visible; } set { m_visible = value; Changed(); } }
         public int VisibleIndex { get { return m_visibleIndex; } set { m_visibleIndex = value; Changed(); } }
         public int Width { get { return m_width; } set { m_width = value; Changed(); } }
-        public int MinWidth { get; set; }
         public RepositoryItem ColumnEdit { get; set; }
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
 
-        internal bool CanEdit { get { return OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly; } }
+        internal bool CanEdit => OptionsColumn.AllowEdit && !OptionsColumn.ReadOnly;
 
-        private void Changed()
-        {
-            if (View != null) View.LayoutChanged();
-        }
-
-        public override string ToString() { return m_caption; }
+        private void Changed() { if (View != null) View.LayoutChanged(); }
     }
 
     public class GridColumnCollection : Collection<GridColumn>
@@ -254,10 +224,7 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (GridColumn c in columns) Add(c);
-        }
+        public void AddRange(GridColumn[] columns) { foreach (GridColumn c in columns) Add(c); }
 
         protected override void InsertItem(int index, GridColumn item)
         {
@@ -299,10 +266,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void EndInit() { }
 
         /// <summary>Gives the keyboard focus to the grid showing this view.</summary>
-        public bool Focus()
-        {
-            return m_gridControl != null && m_gridControl.Inner.Focus();
-        }
+        public bool Focus() { return m_gridControl != null && m_gridControl.Inner.Focus(); }
     }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
@@ -312,34 +276,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
+        public FocusedRowChangedEventArgs(int prev, int focused) { PrevFocusedRowHandle = prev; FocusedRowHandle = focused; }
         public int PrevFocusedRowHandle { get; private set; }
         public int FocusedRowHandle { get; private set; }
     }
 
     public class FocusedColumnChangedEventArgs : EventArgs
     {
-        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
-        {
-            PrevFocusedColumn = prevFocusedColumn;
-            FocusedColumn = focusedColumn;
-        }
+        public FocusedColumnChangedEventArgs(GridColumn prev, GridColumn focused) { PrevFocusedColumn = prev; FocusedColumn = focused; }
         public GridColumn PrevFocusedColumn { get; private set; }
         public GridColumn FocusedColumn { get; private set; }
     }
 
     public class CellValueChangedEventArgs : EventArgs
     {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
-        {
-            RowHandle = rowHandle;
-            Column = column;
-            Value = value;
-        }
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
         public object Value { get; private set; }
@@ -348,16 +299,12 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>Lets a handler change a cell's text and colours before it is drawn.</summary>
     public class RowCellCustomDrawEventArgs : EventArgs
     {
-        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, object cellValue, string displayText)
+        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, string displayText)
         {
-            RowHandle = rowHandle;
-            Column = column;
-            CellValue = cellValue;
-            DisplayText = displayText;
+            RowHandle = rowHandle; Column = column; DisplayText = displayText;
         }
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
-        public object CellValue { get; private set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public string DisplayText { get; set; }
     }
@@ -407,10 +354,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         private readonly GridView m_view;
         internal GridBandCollection(GridView view) { m_view = view; }
 
-        public void AddRange(GridBand[] bands)
-        {
-            foreach (GridBand b in bands) Add(b);
-        }
+        public void AddRange(GridBand[] bands) { foreach (GridBand b in bands) Add(b); }
 
         protected override void InsertItem(int index, GridBand item)
         {

@@ -4,9 +4,9 @@
 // (TextEdit / a drop-down ComboEdit) laid over the cell.
 //
 // Editing starts on a printable key, on a single click into the cell that already has the focus
-// (after the double-click time has passed without a second click) and on ShowEditor(); it never
-// starts on F2 or Enter. Enter, Tab, Up/Down (text), a pick from an opened list, leaving the
-// editor or moving the focused cell end it and store the value; Escape drops it.
+// (once the double-click time has passed without a second click) and on ShowEditor(); never on F2
+// or Enter. Enter, Tab, Up/Down (text), a pick from the opened list, leaving the editor or moving
+// the focused cell end it and store the value; Escape drops it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -37,10 +37,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool FocusLeaveOnTab { get; set; }
     }
 
-    public class GridOptionsCustomization
-    {
-        public bool AllowColumnMoving { get; set; } = true;
-    }
+    public class GridOptionsCustomization { public bool AllowColumnMoving { get; set; } = true; }
 
     public class GridOptionsMenu
     {
@@ -63,24 +60,19 @@ namespace DevExpress.XtraGrid.Views.Grid
         private List<GridColumn> m_shown = new List<GridColumn>();
         private int m_focusedRow = GridControl.InvalidRowHandle;
         private GridColumn m_focusedCol;
-        private int m_init;
-        private int m_sync;
-        private bool m_layoutDirty = true;
-        private bool m_suppressChar;
-        private bool m_closing;
+        private int m_init, m_sync;
+        private bool m_layoutDirty = true, m_suppressChar, m_closing;
         private Timer m_clickTimer;
-
+        // the cell being edited
         private BaseEdit m_editor;
         private DataRow m_editRow;
-        private int m_editHandle;
+        private int m_editHandle, m_editStartIndex;
         private GridColumn m_editCol;
         private DataColumn m_editDataCol;
         private string m_editStartText;
-        private int m_editStartIndex;
 
         public GridView() { Columns = new GridColumnCollection(this); }
 
-        #region public members
         public GridColumnCollection Columns { get; private set; }
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -94,14 +86,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CellValueChangedEventHandler CellValueChanged;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event CancelEventHandler ShowingEditor;
-        public event EventHandler ShownEditor;
-        public event EventHandler HiddenEditor;
+        public event EventHandler ShownEditor, HiddenEditor, DoubleClick;
         public event KeyEventHandler KeyDown;
-        public event EventHandler DoubleClick;
         public event MouseEventHandler MouseDown;
 
-        public int RowCount { get { return m_data == null ? 0 : m_data.Count; } }
-        public int DataRowCount { get { return RowCount; } }
+        public int RowCount => m_data == null ? 0 : m_data.Count;
+        public int DataRowCount => RowCount;
 
         /// <summary>The focused row's position in the DataView; InvalidRowHandle when there is none.</summary>
         public int FocusedRowHandle
@@ -116,8 +106,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             set { MoveFocus(m_focusedRow, value); }
         }
 
-        /// <summary>The editor shown in the focused cell, null when no cell is being edited.</summary>
-        public BaseEdit ActiveEditor { get { return m_editor; } }
+        /// <summary>The editor shown in the focused cell; null when no cell is being edited.</summary>
+        public BaseEdit ActiveEditor => m_editor;
 
         public DataRow GetDataRow(int rowHandle)
         {
@@ -128,28 +118,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void MakeRowVisible(int rowHandle, bool invalidate)
         {
-            if (m_grid == null) return;
-            DataGridView d = m_grid.Inner;
-            if (rowHandle < 0 || rowHandle >= d.RowCount) return;
-            try
-            {
-                int first = d.FirstDisplayedScrollingRowIndex;
-                int shown = Math.Max(1, d.DisplayedRowCount(false));
-                if (rowHandle < first) d.FirstDisplayedScrollingRowIndex = rowHandle;
-                else if (rowHandle >= first + shown) d.FirstDisplayedScrollingRowIndex = rowHandle - shown + 1;
-            }
+            DataGridView d = m_grid == null ? null : m_grid.Inner;
+            if (d == null || rowHandle < 0 || rowHandle >= d.RowCount || d.Rows[rowHandle].Displayed) return;
+            try { d.FirstDisplayedScrollingRowIndex = rowHandle; }
             catch (Exception) { }
         }
 
-        /// <summary>The grid shows one focused row; selecting other rows has no effect here.</summary>
+        /// <summary>The grid has one focused row and no multi-row selection: these do nothing.</summary>
         public void SelectRow(int rowHandle) { }
-
         public void ClearSelection() { }
 
-        public void ShowEditor()
-        {
-            StartEdit(null);
-        }
+        public void ShowEditor() { StartEdit(null); }
 
         public override void BeginInit() { m_init++; }
 
@@ -158,19 +137,17 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (m_init > 0) m_init--;
             if (m_init == 0) LayoutChanged();
         }
-        #endregion
 
-        #region layout and data
         internal virtual List<GridColumn> ComputeShownColumns()
         {
             List<GridColumn> list = new List<GridColumn>();
             foreach (GridColumn c in Columns) if (c.Visible) list.Add(c);
-            // Stable insertion sort by VisibleIndex; a visible column without one goes last.
+            // stable insertion sort by VisibleIndex; a visible column without one goes last
             for (int i = 1; i < list.Count; i++)
             {
                 GridColumn c = list[i];
                 int j = i - 1;
-                while (j >= 0 && SortKey(list[j]) > SortKey(c)) { list[j + 1] = list[j]; j--; }
+                for (; j >= 0 && SortKey(list[j]) > SortKey(c); j--) list[j + 1] = list[j];
                 list[j + 1] = c;
             }
             return list;
@@ -181,20 +158,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void LayoutChanged()
         {
             m_layoutDirty = true;
-            if (m_init == 0 && m_grid != null)
-            {
-                RebuildColumns();
-                SyncRows(m_focusedRow);
-            }
+            if (m_init == 0) EnsureLayout();
         }
 
         private void EnsureLayout()
         {
-            if (m_layoutDirty && m_grid != null)
-            {
-                RebuildColumns();
-                SyncRows(m_focusedRow);
-            }
+            if (!m_layoutDirty || m_grid == null) return;
+            RebuildColumns();
+            SyncRows(m_focusedRow);
         }
 
         internal void Attach(GridControl g, DataView data)
@@ -204,28 +175,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             d.CellValueNeeded += OnCellValueNeeded;
             d.CellFormatting += OnCellFormatting;
             d.CurrentCellChanged += OnDgvCurrentCellChanged;
-            d.DataError += OnDataError;
-            d.Scroll += OnDgvMoved;
-            d.Resize += OnDgvMoved;
-            d.ColumnWidthChanged += OnDgvMoved;
+            d.DataError += delegate(object o, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; e.Cancel = true; };
+            d.Scroll += delegate { if (m_sync == 0) CloseEditor(true); };
+            d.Resize += delegate { if (m_sync == 0) CloseEditor(true); };
             m_layoutDirty = true;
             SetData(data);
-        }
-
-        internal void Detach()
-        {
-            CloseEditor(false);
-            SetData(null);
-            if (m_grid == null) return;
-            DataGridView d = m_grid.Inner;
-            d.CellValueNeeded -= OnCellValueNeeded;
-            d.CellFormatting -= OnCellFormatting;
-            d.CurrentCellChanged -= OnDgvCurrentCellChanged;
-            d.DataError -= OnDataError;
-            d.Scroll -= OnDgvMoved;
-            d.Resize -= OnDgvMoved;
-            d.ColumnWidthChanged -= OnDgvMoved;
-            m_grid = null;
         }
 
         internal void SetData(DataView data)
@@ -273,7 +227,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             catch (Exception) { }
             finally { m_sync--; }
             m_shown = list;
-            if (m_focusedCol == null || !list.Contains(m_focusedCol)) m_focusedCol = list.Count > 0 ? list[0] : null;
+            if (!list.Contains(m_focusedCol)) m_focusedCol = list.Count > 0 ? list[0] : null;
         }
 
         /// <summary>Gives the DataGridView as many rows as the DataView and keeps the focus in range.</summary>
@@ -287,24 +241,18 @@ namespace DevExpress.XtraGrid.Views.Grid
                 m_sync++;
                 try
                 {
-                    if (d.RowCount != target)
-                    {
-                        if (target < d.RowCount - 20) d.Rows.Clear();
-                        d.RowCount = target;
-                    }
+                    if (target < d.RowCount - 20) d.Rows.Clear(); // faster than removing rows one by one
+                    if (d.RowCount != target) d.RowCount = target;
                 }
                 catch (Exception) { }
                 finally { m_sync--; }
             }
             int row = m_focusedRow;
-            if (n == 0) row = GridControl.InvalidRowHandle;
-            else if (row < 0) row = 0;
-            else if (row >= n) row = n - 1;
-            m_focusedRow = row;
+            m_focusedRow = n == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(row, n - 1));
             SyncCurrentCell();
             if (m_grid != null) m_grid.Inner.Invalidate();
-            if (row != prevRow && FocusedRowChanged != null)
-                FocusedRowChanged(this, new FocusedRowChangedEventArgs(prevRow, row));
+            if (m_focusedRow != prevRow && FocusedRowChanged != null)
+                FocusedRowChanged(this, new FocusedRowChangedEventArgs(prevRow, m_focusedRow));
         }
 
         /// <summary>Puts the DataGridView's current cell on the view's focused cell.</summary>
@@ -316,12 +264,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_sync++;
             try
             {
-                if (m_focusedRow >= 0 && m_focusedRow < d.RowCount && ci >= 0 && ci < d.ColumnCount)
-                {
-                    DataGridViewCell cur = d.CurrentCell;
-                    if (cur == null || cur.RowIndex != m_focusedRow || cur.ColumnIndex != ci)
-                        d.CurrentCell = d[ci, m_focusedRow];
-                }
+                DataGridViewCell cur = d.CurrentCell;
+                if (m_focusedRow >= 0 && m_focusedRow < d.RowCount && ci >= 0 && ci < d.ColumnCount
+                    && (cur == null || cur.RowIndex != m_focusedRow || cur.ColumnIndex != ci))
+                    d.CurrentCell = d[ci, m_focusedRow];
             }
             catch (Exception) { }
             finally { m_sync--; }
@@ -331,43 +277,25 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             // The view moves the current cell itself; a move that the DataGridView makes on its
             // own (e.g. when its handle is created) is undone.
-            if (m_sync > 0 || m_grid == null) return;
-            if (m_grid.Inner.IsHandleCreated) m_grid.Inner.BeginInvoke((MethodInvoker)SyncCurrentCell);
+            if (m_sync == 0 && m_grid != null && m_grid.Inner.IsHandleCreated)
+                m_grid.Inner.BeginInvoke((MethodInvoker)SyncCurrentCell);
         }
 
         private void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (m_grid == null) return;
-            switch (e.ListChangedType)
+            ListChangedType t = e.ListChangedType;
+            if (t == ListChangedType.ItemAdded || t == ListChangedType.ItemDeleted || t == ListChangedType.ItemMoved || t == ListChangedType.Reset)
             {
-                case ListChangedType.ItemAdded:
-                case ListChangedType.ItemDeleted:
-                case ListChangedType.ItemMoved:
-                case ListChangedType.Reset:
-                    CloseEditor(true);
-                    SyncRows(m_focusedRow);
-                    break;
-                default:
-                    m_grid.Inner.Invalidate();
-                    break;
+                CloseEditor(true);
+                SyncRows(m_focusedRow);
             }
-        }
-
-        private void OnDataError(object sender, DataGridViewDataErrorEventArgs e)
-        {
-            e.ThrowException = false;
-            e.Cancel = true;
-        }
-
-        private void OnDgvMoved(object sender, EventArgs e)
-        {
-            if (m_sync == 0) CloseEditor(true);
+            else m_grid.Inner.Invalidate();
         }
 
         private DataColumn DataColumnOf(GridColumn c)
         {
-            if (m_data == null || c == null) return null;
-            return RepositoryItemLookUpEdit.FindColumn(m_data.Table, c.FieldName);
+            return m_data == null || c == null ? null : RepositoryItemLookUpEdit.FindColumn(m_data.Table, c.FieldName);
         }
 
         private object ValueOf(DataRow r, GridColumn c)
@@ -382,10 +310,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             RepositoryItemLookUpEdit lu = c.ColumnEdit as RepositoryItemLookUpEdit;
             if (lu != null) return lu.GetDisplayText(v);
-            if (v == null || v is DBNull) return "";
             if (c.DisplayFormat.IsSet) return c.DisplayFormat.Format(v);
             if (c.ColumnEdit != null && c.ColumnEdit.DisplayFormat.IsSet) return c.ColumnEdit.DisplayFormat.Format(v);
-            return v.ToString();
+            return v == null ? "" : v.ToString();
         }
 
         private void OnCellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
@@ -395,54 +322,26 @@ namespace DevExpress.XtraGrid.Views.Grid
             e.Value = DisplayTextOf(c, ValueOf(GetDataRow(e.RowIndex), c));
         }
 
+        /// <summary>CustomDrawCell may change a cell's text and colours.</summary>
         private void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= m_shown.Count) return;
-            GridColumn col = m_shown[e.ColumnIndex];
-            string text = e.Value == null ? "" : e.Value.ToString();
-            DataGridViewCellStyle st = e.CellStyle;
-            AppearanceObject row = Appearance.FocusedRow, cell = Appearance.FocusedCell;
-            if (e.RowIndex == m_focusedRow)
-            {
-                if (row.Options.UseBackColor && !row.BackColor.IsEmpty) st.BackColor = row.BackColor;
-                if (row.Options.UseForeColor && !row.ForeColor.IsEmpty) st.ForeColor = row.ForeColor;
-            }
-            if (cell.Options.UseBackColor && !cell.BackColor.IsEmpty)
-            {
-                st.SelectionBackColor = cell.BackColor;
-                if (!cell.ForeColor.IsEmpty) st.SelectionForeColor = cell.ForeColor;
-            }
-            else if (row.Options.UseBackColor && !row.BackColor.IsEmpty)
-            {
-                // The focused row is coloured: the focused cell stands out in white.
-                st.SelectionBackColor = SystemColors.Window;
-                st.SelectionForeColor = SystemColors.WindowText;
-            }
-            if (CustomDrawCell != null)
-            {
-                RowCellCustomDrawEventArgs a = new RowCellCustomDrawEventArgs(e.RowIndex, col,
-                    ValueOf(GetDataRow(e.RowIndex), col), text);
-                try { CustomDrawCell(this, a); }
-                catch (Exception) { }
-                text = a.DisplayText ?? "";
-                if (!a.Appearance.BackColor.IsEmpty) st.BackColor = a.Appearance.BackColor;
-                if (!a.Appearance.ForeColor.IsEmpty) st.ForeColor = a.Appearance.ForeColor;
-            }
-            e.Value = text;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= m_shown.Count || CustomDrawCell == null) return;
+            RowCellCustomDrawEventArgs a = new RowCellCustomDrawEventArgs(e.RowIndex, m_shown[e.ColumnIndex], Convert.ToString(e.Value));
+            try { CustomDrawCell(this, a); }
+            catch (Exception) { }
+            if (!a.Appearance.BackColor.IsEmpty) e.CellStyle.BackColor = a.Appearance.BackColor;
+            if (!a.Appearance.ForeColor.IsEmpty) e.CellStyle.ForeColor = a.Appearance.ForeColor;
+            e.Value = a.DisplayText ?? "";
             e.FormattingApplied = true;
         }
-        #endregion
 
-        #region focus, keys and mouse
         /// <summary>Moves the focused cell, ending an edit first, and raises the focus events.</summary>
         private void MoveFocus(int row, GridColumn col)
         {
             EnsureLayout();
             CancelClickTimer();
             int n = RowCount;
-            if (n == 0) row = GridControl.InvalidRowHandle;
-            else if (row < 0) row = 0;
-            else if (row >= n) row = n - 1;
+            row = n == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(row, n - 1));
             if (col == null || !m_shown.Contains(col)) col = m_focusedCol;
             if (row == m_focusedRow && col == m_focusedCol) { SyncCurrentCell(); return; }
             CloseEditor(true);
@@ -462,11 +361,11 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             int ci = m_shown.IndexOf(m_focusedCol), row = m_focusedRow, last = m_shown.Count - 1;
             if (last < 0) return;
-            if (!back && ci < last) { MoveFocus(row, m_shown[ci + 1]); return; }
-            if (back && ci > 0) { MoveFocus(row, m_shown[ci - 1]); return; }
-            if (!back && row >= 0 && row < RowCount - 1) { MoveFocus(row + 1, m_shown[0]); return; }
-            if (back && row > 0) { MoveFocus(row - 1, m_shown[last]); return; }
-            if (m_grid != null && m_grid.Parent != null) m_grid.Parent.SelectNextControl(m_grid, !back, true, true, true);
+            if (!back && ci < last) MoveFocus(row, m_shown[ci + 1]);
+            else if (back && ci > 0) MoveFocus(row, m_shown[ci - 1]);
+            else if (!back && row >= 0 && row < RowCount - 1) MoveFocus(row + 1, m_shown[0]);
+            else if (back && row > 0) MoveFocus(row - 1, m_shown[last]);
+            else if (m_grid != null && m_grid.Parent != null) m_grid.Parent.SelectNextControl(m_grid, !back, true, true, true);
         }
 
         /// <summary>A key pressed while the grid itself has the focus: KeyDown, then navigation.</summary>
@@ -480,38 +379,30 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn col0 = m_focusedCol;
             if (KeyDown != null) KeyDown(this, e);
             if (!e.Handled && m_grid != null) m_grid.RaiseKeyDown(e);
+            // a handled key, or one whose handler moved the focus, goes no further
             if (e.Handled || e.SuppressKeyPress || row0 != m_focusedRow || col0 != m_focusedCol
                 || m_editor != null || m_grid == null || !m_grid.Inner.Focused)
-            {
-                m_suppressChar = true;
-                return true;
-            }
+                return m_suppressChar = true;
             Keys code = keyData & Keys.KeyCode, mods = keyData & Keys.Modifiers;
             if ((mods & Keys.Alt) != 0) return false;
-            int ci = m_shown.IndexOf(m_focusedCol), n = RowCount;
+            bool ctrl = (mods & Keys.Control) != 0;
+            int ci = m_shown.IndexOf(m_focusedCol), last = m_shown.Count - 1, r = m_focusedRow;
             int page = Math.Max(1, m_grid.Inner.DisplayedRowCount(false) - 1);
             switch (code)
             {
-                case Keys.Up: MoveFocus(m_focusedRow - 1, m_focusedCol); return true;
-                case Keys.Down: MoveFocus(m_focusedRow + 1, m_focusedCol); return true;
-                case Keys.PageUp: MoveFocus(m_focusedRow - page, m_focusedCol); return true;
-                case Keys.PageDown: MoveFocus(m_focusedRow + page, m_focusedCol); return true;
-                case Keys.Left: if (ci > 0) MoveFocus(m_focusedRow, m_shown[ci - 1]); return true;
-                case Keys.Right: if (ci >= 0 && ci < m_shown.Count - 1) MoveFocus(m_focusedRow, m_shown[ci + 1]); return true;
-                case Keys.Home:
-                    if ((mods & Keys.Control) != 0) MoveFocus(0, m_focusedCol);
-                    else if (m_shown.Count > 0) MoveFocus(m_focusedRow, m_shown[0]);
-                    return true;
-                case Keys.End:
-                    if ((mods & Keys.Control) != 0) MoveFocus(n - 1, m_focusedCol);
-                    else if (m_shown.Count > 0) MoveFocus(m_focusedRow, m_shown[m_shown.Count - 1]);
-                    return true;
-                case Keys.Tab: MoveTab((mods & Keys.Shift) != 0); return true;
-                case Keys.Enter:
-                case Keys.F2:
-                    return true;
+                case Keys.Up: MoveFocus(r - 1, m_focusedCol); break;
+                case Keys.Down: MoveFocus(r + 1, m_focusedCol); break;
+                case Keys.PageUp: MoveFocus(r - page, m_focusedCol); break;
+                case Keys.PageDown: MoveFocus(r + page, m_focusedCol); break;
+                case Keys.Left: if (ci > 0) MoveFocus(r, m_shown[ci - 1]); break;
+                case Keys.Right: if (ci >= 0 && ci < last) MoveFocus(r, m_shown[ci + 1]); break;
+                case Keys.Home: if (ctrl) MoveFocus(0, m_focusedCol); else if (last >= 0) MoveFocus(r, m_shown[0]); break;
+                case Keys.End: if (ctrl) MoveFocus(RowCount - 1, m_focusedCol); else if (last >= 0) MoveFocus(r, m_shown[last]); break;
+                case Keys.Tab: MoveTab((mods & Keys.Shift) != 0); break;
+                case Keys.Enter: case Keys.F2: break;
+                default: return false;
             }
-            return false;
+            return true;
         }
 
         /// <summary>A character typed into the grid starts editing the focused cell with it.</summary>
@@ -519,14 +410,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             bool suppress = m_suppressChar;
             m_suppressChar = false;
-            if (suppress || char.IsControl(ch) || m_editor != null) return;
-            StartEdit(ch);
+            if (!suppress && !char.IsControl(ch) && m_editor == null) StartEdit(ch);
         }
 
-        internal void RaiseMouseDown(MouseEventArgs e)
-        {
-            if (MouseDown != null) MouseDown(this, e);
-        }
+        internal void RaiseMouseDown(MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); }
 
         internal void OnCellMouseDown(int row, int colIndex, MouseEventArgs e)
         {
@@ -534,14 +421,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn col = m_shown[colIndex];
             bool wasFocused = row == m_focusedRow && col == m_focusedCol && m_editor == null;
             CloseEditor(true);
-            if (e.Button == MouseButtons.Left && e.Clicks >= 2)
+            bool left = e.Button == MouseButtons.Left;
+            if (left && e.Clicks >= 2)
             {
-                CancelClickTimer();
                 MoveFocus(row, col);
                 if (DoubleClick != null) DoubleClick(this, EventArgs.Empty);
-                return;
             }
-            if (e.Button == MouseButtons.Left && wasFocused) StartClickTimer();
+            else if (left && wasFocused) StartClickTimer();
             else MoveFocus(row, col);
         }
 
@@ -561,13 +447,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_clickTimer.Start();
         }
 
-        private void CancelClickTimer()
-        {
-            if (m_clickTimer != null) m_clickTimer.Stop();
-        }
-        #endregion
+        private void CancelClickTimer() { if (m_clickTimer != null) m_clickTimer.Stop(); }
 
-        #region editing
         private void StartEdit(char? ch)
         {
             CancelClickTimer();
@@ -593,7 +474,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             else p.Offset(d.Location);
 
             BaseEdit ed = CreateEditor(col, ValueOf(dr, col));
-            ed.Bounds = new Rectangle(p.X, p.Y, ed is ComboEdit ? Math.Max(rc.Width, 90) : rc.Width, rc.Height);
+            ComboEdit combo = ed as ComboEdit;
+            ed.Bounds = new Rectangle(p.X, p.Y, combo != null ? Math.Max(rc.Width, 90) : rc.Width, rc.Height);
             ed.CellKeyHook = HandleEditorKey;
             m_editor = ed;
             m_editRow = dr;
@@ -601,7 +483,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_editCol = col;
             m_editDataCol = dc;
             m_editStartText = ed.Text;
-            m_editStartIndex = ed is ComboEdit ? ((ComboEdit)ed).Combo.SelectedIndex : -1;
+            m_editStartIndex = combo != null ? combo.Combo.SelectedIndex : -1;
             m_grid.Controls.Add(ed);
             ed.BringToFront();
             ed.InnerLostFocus += OnEditorLostFocus;
@@ -624,10 +506,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                     foreach (KeyValuePair<object, string> pair in lu.GetPairs()) c.Items.Add(new LookupItem(pair.Key, pair.Value));
                 else
                     foreach (object o in cbi.Items) if (o != null) c.Items.Add(o);
-                for (int i = 0; i < c.Items.Count; i++)
+                for (int i = 0; i < c.Items.Count && c.SelectedIndex < 0; i++)
                 {
                     LookupItem li = c.Items[i] as LookupItem;
-                    if (RepositoryItemLookUpEdit.SameValue(li != null ? li.Value : c.Items[i], v)) { c.SelectedIndex = i; break; }
+                    if (RepositoryItemLookUpEdit.SameValue(li != null ? li.Value : c.Items[i], v)) c.SelectedIndex = i;
                 }
                 if (c.SelectedIndex < 0 && !listOnly && !(v is DBNull)) c.Text = Convert.ToString(v);
                 ce.Picked += delegate
@@ -657,18 +539,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             string s = ch.Value.ToString();
             if (tb != null) { tb.Text = s; tb.Select(tb.TextLength, 0); }
-            else if (cb != null && cb.DropDownStyle == ComboBoxStyle.DropDown) { cb.Text = s; cb.Select(cb.Text.Length, 0); }
-            else if (cb != null)
-            {
+            else if (cb.DropDownStyle == ComboBoxStyle.DropDown) { cb.Text = s; cb.Select(cb.Text.Length, 0); }
+            else
                 for (int i = 0; i < cb.Items.Count; i++)
                     if (Convert.ToString(cb.Items[i]).StartsWith(s, StringComparison.OrdinalIgnoreCase)) { cb.SelectedIndex = i; break; }
-            }
         }
 
         private void OnEditorLostFocus(object sender, EventArgs e)
         {
-            if (sender != m_editor || m_closing || m_editor.ContainsFocus) return;
-            CloseEditor(true);
+            if (sender == m_editor && !m_closing && !m_editor.ContainsFocus) CloseEditor(true);
         }
 
         /// <summary>Keys in the cell editor that KeyDown handlers left alone.</summary>
@@ -676,9 +555,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (ed != m_editor) return true;
             ComboEdit ce = ed as ComboEdit;
-            if (ce != null && ce.Combo.DroppedDown) return false;
             Keys code = keyData & Keys.KeyCode, mods = keyData & Keys.Modifiers;
-            if ((mods & (Keys.Alt | Keys.Control)) != 0) return false;
+            if ((ce != null && ce.Combo.DroppedDown) || (mods & (Keys.Alt | Keys.Control)) != 0) return false;
             switch (code)
             {
                 case Keys.Enter: CloseEditor(true); return true;
@@ -706,7 +584,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_closing = true;
             bool changed = false;
             object value = DBNull.Value;
-            int handle = m_editHandle;
+            int handle;
             GridColumn col = m_editCol;
             try
             {
@@ -731,7 +609,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 ed.InnerLostFocus -= OnEditorLostFocus;
                 if (hadFocus && m_grid != null && m_grid.Inner.CanFocus) m_grid.Inner.Focus();
                 ed.Visible = false;
-                DisposeLater(ed);
+                MethodInvoker remove = delegate
+                {
+                    if (ed.Parent != null) ed.Parent.Controls.Remove(ed);
+                    ed.Dispose();
+                };
+                if (m_grid != null && m_grid.IsHandleCreated) m_grid.BeginInvoke(remove);
+                else remove();
             }
             finally { m_closing = false; }
             if (m_grid != null) m_grid.Inner.Invalidate();
@@ -769,10 +653,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (t == typeof(string) || t == typeof(object)) return s;
             s = s.Trim();
             if (s.Length == 0) return DBNull.Value;
-            if (t == typeof(DateTime)) return DateTime.Parse(s, CultureInfo.CurrentCulture);
             if (t == typeof(bool)) return s == "1" ? true : s == "0" ? false : bool.Parse(s);
-            if (t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long)
-                || t == typeof(short) || t == typeof(byte) || t == typeof(sbyte) || t == typeof(ushort) || t == typeof(uint) || t == typeof(ulong))
+            TypeCode tc = Type.GetTypeCode(t);
+            if (tc >= TypeCode.SByte && tc <= TypeCode.Decimal) // numbers: accept "1,234.5" for any numeric type
                 return Convert.ChangeType(decimal.Parse(s, NumberStyles.Any, CultureInfo.CurrentCulture), t, CultureInfo.CurrentCulture);
             return Convert.ChangeType(s, t, CultureInfo.CurrentCulture);
         }
@@ -783,17 +666,5 @@ namespace DevExpress.XtraGrid.Views.Grid
             for (int i = 0; i < RowCount; i++) if (GetDataRow(i) == r) return i;
             return hint;
         }
-
-        private void DisposeLater(BaseEdit ed)
-        {
-            MethodInvoker remove = delegate
-            {
-                if (ed.Parent != null) ed.Parent.Controls.Remove(ed);
-                ed.Dispose();
-            };
-            if (m_grid != null && m_grid.IsHandleCreated) m_grid.BeginInvoke(remove);
-            else remove();
-        }
-        #endregion
     }
 }

@@ -28,18 +28,10 @@ namespace DevExpress.XtraEditors.Controls
         {
             Kind = kind;
             Caption = caption;
-            Width = width;
-            Enabled = enabled;
-            Visible = visible;
-            IsLeft = isLeft;
         }
 
         public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; }
-        public int Width { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
-        public bool IsLeft { get; set; }
     }
 }
 
@@ -153,8 +145,8 @@ namespace DevExpress.XtraEditors.Repository
 
         private static bool IsNumber(object o)
         {
-            return o is int || o is short || o is long || o is byte || o is sbyte || o is ushort || o is uint
-                || o is ulong || o is decimal || o is double || o is float;
+            TypeCode tc = Type.GetTypeCode(o.GetType());
+            return tc >= TypeCode.SByte && tc <= TypeCode.Decimal;
         }
     }
 

@@ -17,7 +17,7 @@ namespace DevExpress.Utils
         public string FormatString { get; set; } = "";
         public FormatType FormatType { get; set; } = FormatType.None;
 
-        internal bool IsSet { get { return FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString); } }
+        internal bool IsSet => FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString);
 
         /// <summary>Formats a value; values that cannot take the format keep their own text.</summary>
         internal string Format(object value)
@@ -65,9 +65,6 @@ namespace DevExpress.Utils
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
 
-        private void OnChanged()
-        {
-            if (Changed != null) Changed(this, EventArgs.Empty);
-        }
+        private void OnChanged() { if (Changed != null) Changed(this, EventArgs.Empty); }
     }
 }

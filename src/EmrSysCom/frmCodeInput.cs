@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace ELBEREX.EmrSysCom
@@ -67,9 +66,7 @@ namespace ELBEREX.EmrSysCom
         {
             if (m_dtDict.Columns.Contains("input_code"))
             {
-                // 引号加倍；[ ] * % 放进方括号，按普通字符匹配
-                string strCode = Regex.Replace(txtInput.Text.Replace("'", "''").ToUpper(), @"[\[\]*%]", "[$0]");
-                m_dtDict.DefaultView.RowFilter = "input_code like '" + strCode + "%'";
+                m_dtDict.DefaultView.RowFilter = "input_code like '" + txtInput.Text.Replace("'", "''").ToUpper() + "%'";
             }
         }
 
