@@ -1909,6 +1909,8 @@ namespace ELBEREX.EMRDoctOrder
         /// </summary>
         private void cmdSave()
         {
+            // An open cell editor's value must stand in the row before the rows are written.
+            gridViewGroupOrderItems.CloseEditor();
             // All deletes come before the inserts, so a renumbered row may take another row's old
             // key without writing over it.
             string strSql = "";
@@ -2230,14 +2232,15 @@ namespace ELBEREX.EMRDoctOrder
             if (nItem_sub_no == 1) return;//不是子医嘱，无需拆分。
             nTempsub = Convert.ToInt32(drTemp["item_sub_no"].ToString());
             // Splitting a sub-order out: it becomes the main order of a new item number
-            // (item_no+1). The remaining children of the same group take the freed sub numbers in
-            // turn, and every later order shifts up one item_no. For example, item 2 with subs
+            // (item_no+1). The later children of the same group follow it as its sub-orders 2, 3,
+            // ..., and every later order shifts up one item_no. For example, item 2 with subs
             // 1,2,3 split at sub 2 gives 2/1, then 3/1 and 3/2 for what was sub 3, with old item 3
             // becoming 4.
             drTemp["item_no"] = nItem_no + 1;
             drTemp["ITEM_SUB_NO"] = 1;
             nRows = dtGroupOrderItems.Rows.Count;
             nCurrentRow++;
+            nItem_sub_no = 2;
 
             while (nCurrentRow < nRows)
             {
@@ -2246,6 +2249,7 @@ namespace ELBEREX.EMRDoctOrder
                 {
                     if (nItem_no == Convert.ToInt32(drTemp["ITEM_NO"].ToString()))
                     {
+                        drTemp["ITEM_NO"] = nItem_no + 1;
                         drTemp["ITEM_SUB_NO"] = nItem_sub_no;
                         nItem_sub_no++;
                     }

@@ -6,7 +6,7 @@
 // Editing starts on a printable key, on a single click into the cell that already has the focus
 // (once the double-click time has passed without a second click) and on ShowEditor(); never on F2
 // or Enter. Enter, Tab, Up/Down (text), a pick from the opened list, leaving the editor or moving
-// the focused cell end it and store the value; Escape drops it.
+// the focused cell or CloseEditor() end it and store the value; Escape drops it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -130,6 +130,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void ShowEditor() { StartEdit(null); }
 
+        /// <summary>Ends the open edit, storing its value in the row.</summary>
+        public void CloseEditor() { CloseEditor(true); }
+
         public override void BeginInit() { m_init++; }
 
         public override void EndInit()
@@ -192,7 +195,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             int prev = m_focusedRow;
             if (data != old) m_focusedRow = 0;
             if (m_layoutDirty && m_init == 0 && m_grid != null) RebuildColumns();
-            SyncRows(prev);
+            SyncRows(prev, data != old);
         }
 
         private void RebuildColumns()
@@ -231,7 +234,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>Gives the DataGridView as many rows as the DataView and keeps the focus in range.</summary>
-        private void SyncRows(int prevRow)
+        private void SyncRows(int prevRow, bool newData = false)
         {
             int n = RowCount;
             if (m_grid != null)
@@ -251,7 +254,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             m_focusedRow = n == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(row, n - 1));
             SyncCurrentCell();
             if (m_grid != null) m_grid.Inner.Invalidate();
-            if (m_focusedRow != prevRow && FocusedRowChanged != null)
+            // A new data source moves the focus to its first row even when the index stays.
+            if ((newData || m_focusedRow != prevRow) && FocusedRowChanged != null)
                 FocusedRowChanged(this, new FocusedRowChangedEventArgs(prevRow, m_focusedRow));
         }
 

@@ -37,27 +37,29 @@ namespace EMRDoctOrder.Tests
         private ComboBox Dispensaries { get { return Harness.Get<ComboBox>(m_uc, "cboDept"); } }
         private TextBox Diagnosis { get { return Harness.Get<TextBox>(m_uc, "txtDiagnose"); } }
 
-        /// <summary>Prints and returns the text of each new sheet, in the order printed.</summary>
+        /// <summary>Prints and returns the text of each sheet that this print made, in the order printed.</summary>
         private List<string> Print()
         {
             string strDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
             Directory.CreateDirectory(strDir);
-            foreach (string f in Directory.GetFiles(strDir, "*.pdf")) File.Delete(f);
+            HashSet<string> before = new HashSet<string>(Directory.GetFiles(strDir, "*.pdf"));
+            Func<string[]> printed = () => Directory.GetFiles(strDir, "*.pdf").Where(f => !before.Contains(f)).ToArray();
             Harness.Call(m_uc, "btnPrint_Click", m_uc, EventArgs.Empty);
             Stopwatch sw = Stopwatch.StartNew();
             int nLast = -1;
             while (sw.Elapsed.TotalSeconds < 30)
             {
                 Thread.Sleep(1500);
-                int n = Directory.GetFiles(strDir, "*.pdf").Length;
+                int n = printed().Length;
                 if (n > 0 && n == nLast && Process.GetProcessesByName("gs").Length == 0) break;
                 nLast = n;
             }
-            return Directory.GetFiles(strDir, "*.pdf").OrderBy(f => File.GetLastWriteTimeUtc(f)).Select(f =>
+            return printed().OrderBy(f => File.GetLastWriteTimeUtc(f)).Select(f =>
             {
                 Process p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + f + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
                 string strText = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
+                File.Delete(f);
                 return strText;
             }).ToList();
         }

@@ -188,6 +188,19 @@ namespace EMRDoctOrder.Tests
         }
 
         [Fact]
+        public void ChildOrder_SplittingAMiddleSubOrder_TakesTheLaterSubOrdersAlong()
+        {
+            Harness.Sql("insert into group_order_items values ('2', 1, 3, 1, 'A', '盐酸氨溴索注射液', NULL, NULL, 30, 'mg', '静脉滴注', 'bid', 2, 1, '日')");
+            Combo("cboGroupOrderMaster").SelectedIndex = 1;
+            View.FocusedRowHandle = 1;
+            Click("btnChildorder");
+            string strRows = "1/1:0.9%氯化钠注射液;2/1:注射用头孢曲松钠;2/2:盐酸氨溴索注射液;3/1:血常规";
+            Assert.Equal(strRows, GridRows());
+            Click("btnSave");
+            Assert.Equal(strRows, DbRows("2"));
+        }
+
+        [Fact]
         public void Save_ByF2_WritesExactlyTheGridWhenNewKeysAreOldKeysOfOtherRows()
         {
             View.FocusedRowHandle = 0;
@@ -200,6 +213,18 @@ namespace EMRDoctOrder.Tests
             Assert.Equal(0, Harness.Get<DataTable>(m_frm, "m_dtDeletedOrders").Rows.Count);
             Assert.Equal(1, Convert.ToInt32(Row(1)["KEEP_OLD_ITEM_SUB_NO"]));
             Assert.Equal(2, Convert.ToInt32(Row(1)["KEEP_OLD_ITEM_NO"]));
+        }
+
+        [Fact]
+        public void Save_ByF2_WhileACellIsEdited_StoresTheTypedValue()
+        {
+            Focus(0, "DOSAGE");
+            View.ShowEditor();
+            View.ActiveEditor.Text = "300";
+            Key(Keys.F2);
+            Assert.Null(View.ActiveEditor);
+            Assert.Equal(300m, Harness.Scalar("select dosage from group_order_items where group_order_id='1' and item_no=1"));
+            Assert.Equal(300m, Convert.ToDecimal(Row(0)["DOSAGE"]));
         }
 
         [Fact]
@@ -313,6 +338,15 @@ namespace EMRDoctOrder.Tests
             Row(1)["DOSAGE_UNITS"] = "g";
             Focus(1, "DOSAGE");
             Assert.Equal(new[] { "请注意药品的用量!" }, Harness.Dialogs(() => View.FocusedColumn = Col("ADMINISTRATION")));
+        }
+
+        [Fact]
+        public void RowCounter_FollowsTheSetThatLoads()
+        {
+            Harness.Sql("insert into group_order_items values ('2', 3, 1, 0, 'C', '胸部CT', NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL)");
+            Assert.Equal("第1行  共3行", Harness.Get<LabelControl>(m_frm, "toolStripStatusLabelRow").Text);
+            Combo("cboGroupOrderMaster").SelectedIndex = 1;
+            Assert.Equal("第1行  共4行", Harness.Get<LabelControl>(m_frm, "toolStripStatusLabelRow").Text);
         }
 
         [Fact]
