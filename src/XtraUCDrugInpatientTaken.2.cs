@@ -221,6 +221,7 @@ namespace ELBEREX.EMRDoctOrder
                     }
                 }
             }
+            frmPrint.Dispose();
             //更新标志位值
             string strSql;
             // Single quotes are doubled because the patient ID is joined straight into the SQL
