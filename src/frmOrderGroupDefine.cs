@@ -2225,12 +2225,11 @@ namespace ELBEREX.EMRDoctOrder
             // Row 0 can never be a sub-order of an earlier row, and singleTogroup needs a previous
             // row, so both methods return at once for index 0 or a negative index.
             if (nCurrentRow <= 0) return;
-            int nRows, nItem_no, nItem_sub_no, nTempsub;
+            int nRows, nItem_no, nItem_sub_no;
             DataRow drTemp = dtGroupOrderItems.Rows[nCurrentRow];
             nItem_no = Convert.ToInt32(drTemp["item_no"].ToString());
             nItem_sub_no = Convert.ToInt32(drTemp["item_sub_no"].ToString());
             if (nItem_sub_no == 1) return;//不是子医嘱，无需拆分。
-            nTempsub = Convert.ToInt32(drTemp["item_sub_no"].ToString());
             // Splitting a sub-order out: it becomes the main order of a new item number
             // (item_no+1). The later children of the same group follow it as its sub-orders 2, 3,
             // ..., and every later order shifts up one item_no. For example, item 2 with subs
@@ -2268,7 +2267,7 @@ namespace ELBEREX.EMRDoctOrder
         {
             int nCurrentRow = nRownum;
             if (nCurrentRow <= 0) return;
-            int nRows, nItem_no, nItem_sub_no, nParentItem_no, nParentSub_no, nTempsub;
+            int nRows, nItem_no, nParentItem_no, nTempsub;
             DataRow drTemp = dtGroupOrderItems.Rows[nCurrentRow];
             // Only drug orders ("A") can be combined. When the row has a non-empty route, it must
             // match the previous row's route. A row with an empty route simply inherits the
@@ -2299,10 +2298,8 @@ namespace ELBEREX.EMRDoctOrder
             drTemp["administration"] = dtGroupOrderItems.Rows[nCurrentRow - 1]["administration"];
             
             nItem_no = Convert.ToInt32(drTemp["item_no"].ToString());
-            nItem_sub_no = Convert.ToInt32(drTemp["item_sub_no"].ToString());
             nParentItem_no = Convert.ToInt32(dtGroupOrderItems.Rows[nCurrentRow - 1]["item_no"].ToString());
             nTempsub = Convert.ToInt32(dtGroupOrderItems.Rows[nCurrentRow - 1]["item_sub_no"].ToString());
-            nParentSub_no = nTempsub;
             // The row joins the previous row's group as the next sub number. Any later children of
             // its own former group follow on in sequence, and every other later order moves down
             // one item_no to close the gap. For example, rows 1/1, 2/1, 3/1 combining row 2 give
@@ -2363,7 +2360,6 @@ namespace ELBEREX.EMRDoctOrder
             String strColumnName;
             nCurrentRow = gridViewGroupOrderItems.FocusedRowHandle;
             if (nCurrentRow < 0) return;
-            DataRow drFrom = gridViewGroupOrderItems.GetDataRow(nCurrentRow);
             strColumnName = gridViewGroupOrderItems.FocusedColumn.FieldName.ToUpper();
             
             DataRow drTemp = dtGroupOrderItems.Rows[nCurrentRow];
@@ -2533,9 +2529,8 @@ namespace ELBEREX.EMRDoctOrder
                     drTemp["Freq_Interval_Unit"] = DBNull.Value;
                     break;
                 case "FREQUENCY":
-                    string strFreqDesc, strAdministration = "";
-                    strFreqDesc = ((object)e.Value).ToString();
-                    if (drTemp["ADMINISTRATION"] != DBNull.Value) strAdministration = drTemp["ADMINISTRATION"].ToString();
+                    string strFreqDesc;
+                    strFreqDesc = e.Value.ToString();
                     drTemp["Freq_Counter"] = DBNull.Value;
                     drTemp["Freq_Interval"] = DBNull.Value;
                     drTemp["Freq_Interval_Unit"] = DBNull.Value;
@@ -2562,7 +2557,7 @@ namespace ELBEREX.EMRDoctOrder
                     bool bFindOldItem = false;
                     string strOrderClass, strOrderText, strOrderCode;
                     strOrderClass = drTemp["order_class"].ToString();
-                    strOrderText = ((object)e.Value).ToString().Trim();
+                    strOrderText = e.Value.ToString().Trim();
                     strOrderCode = "";
                     object ob = PubUtil.CreateInstance().getItemCode(strOrderText, strOrderClass);
                     if (ob != null)
@@ -2618,7 +2613,7 @@ namespace ELBEREX.EMRDoctOrder
                     if (!(drTemp["freq_interval"] == DBNull.Value || drTemp["freq_interval_unit"] == DBNull.Value))
                     {
                         string strFreq;
-                        strFreq = ((object)e.Value).ToString() + "/";
+                        strFreq = e.Value.ToString() + "/";
                         if (Convert.ToInt32(drTemp["freq_interval"].ToString()) > 1) strFreq += drTemp["freq_interval"].ToString();
                         strFreq += drTemp["freq_interval_unit"].ToString();
                         drTemp["frequency"] = strFreq;
@@ -2629,7 +2624,7 @@ namespace ELBEREX.EMRDoctOrder
                     {
                         string strFreq;
                         strFreq = drTemp["freq_counter"].ToString() + "/";
-                        strFreq += ((object)e.Value).ToString();
+                        strFreq += e.Value.ToString();
                         strFreq += drTemp["freq_interval_unit"].ToString();
                         drTemp["frequency"] = strFreq;
                     }
@@ -2640,7 +2635,7 @@ namespace ELBEREX.EMRDoctOrder
                         string strFreq;
                         strFreq = drTemp["freq_counter"].ToString() + "/";
                         if (Convert.ToInt32(drTemp["freq_interval"].ToString()) > 1) strFreq += drTemp["freq_interval"].ToString();
-                        strFreq += ((object)e.Value).ToString();
+                        strFreq += e.Value.ToString();
                         drTemp["frequency"] = strFreq;
                     }
                     break;
@@ -2685,9 +2680,8 @@ namespace ELBEREX.EMRDoctOrder
                     }
 
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string aa = ex.Message;
                 }
             }
         }
@@ -2757,9 +2751,8 @@ namespace ELBEREX.EMRDoctOrder
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string aa = ex.Message;
             }
         }
         
