@@ -114,7 +114,7 @@ namespace ELBEREX.EMRDoctOrder
             }
 
             string prtDrugText = "";
-            string pName, pAmount, pUntis,pDosage, pDosageUnits, pAdministration, pFrequency, strSpec, pRemark;
+            string pName, pAmount, pUnits,pDosage, pDosageUnits, pAdministration, pFrequency, strSpec, pRemark;
             int rowNum = 0;
             int preNum = 0;
             // rowNum counts the lines that have been printed, and preNum is the next free slot on
@@ -130,8 +130,8 @@ namespace ELBEREX.EMRDoctOrder
                 // Amount and dosage are reformatted with up to four decimals and thousands
                 // separators, so 1234.5000 prints as "1,234.5". A NULL value prints as "0".
                 if (drRow["amount"] != System.DBNull.Value) pAmount = Convert.ToDecimal(drRow["amount"].ToString()).ToString("#,##0.####");
-                pUntis = "";
-                if (drRow["units"] != System.DBNull.Value) pUntis = drRow["units"].ToString();
+                pUnits = "";
+                if (drRow["units"] != System.DBNull.Value) pUnits = drRow["units"].ToString();
                 pDosage = "0";
                 if (drRow["dosage"] != System.DBNull.Value) pDosage = Convert.ToDecimal(drRow["dosage"].ToString()).ToString("#,##0.####");
                 pDosageUnits = "";
@@ -142,7 +142,7 @@ namespace ELBEREX.EMRDoctOrder
                 if (drRow["frequency"] != System.DBNull.Value) pFrequency = drRow["frequency"].ToString();
                 pRemark = "";
                 if (drRow["remark"] != System.DBNull.Value) pRemark = drRow["remark"].ToString();
-                string strPconetnt = "";//打印字符串,中间变量.要求由多个子段组成
+                string strPrintContent = "";//打印字符串,中间变量.要求由多个子段组成
 
                 // When rb_new is checked, only rows whose remark is "9" are printed. Other rows
                 // add nothing to the line and do not advance rowNum.
@@ -156,20 +156,20 @@ namespace ELBEREX.EMRDoctOrder
                         if (Convert.ToDecimal(pDosage) == 0)
                         {
                              //计算对比打印内容长度
-                            strPconetnt = strPconetnt + pName+this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUntis; 
+                            strPrintContent = strPrintContent + pName+this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUnits; 
                             // This gap shrinks as the spec and amount grow, but only up to 9 and 4
                             // bytes, so it never drops below 1 space.
-                            strPconetnt = strPconetnt + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
-                            strPconetnt = strPconetnt + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) +System.Text.Encoding.Default.GetByteCount(pUntis) + System.Text.Encoding.Default.GetByteCount(pDosage)))+ this.getSpace(8); 
-                             strPconetnt =strPconetnt+ pAdministration +this.getSpace(8 - Math.Min(7,System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
+                            strPrintContent = strPrintContent + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
+                            strPrintContent = strPrintContent + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) +System.Text.Encoding.Default.GetByteCount(pUnits) + System.Text.Encoding.Default.GetByteCount(pDosage)))+ this.getSpace(8); 
+                             strPrintContent =strPrintContent+ pAdministration +this.getSpace(8 - Math.Min(7,System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
                         }
                         else
                         {
-                            strPconetnt = strPconetnt + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUntis; 
-                            strPconetnt = strPconetnt + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4,System.Text.Encoding.Default.GetByteCount(pAmount)));
-                            strPconetnt = strPconetnt + pDosage + "×" + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUntis) + System.Text.Encoding.Default.GetByteCount(pDosage))); 
+                            strPrintContent = strPrintContent + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUnits; 
+                            strPrintContent = strPrintContent + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4,System.Text.Encoding.Default.GetByteCount(pAmount)));
+                            strPrintContent = strPrintContent + pDosage + "×" + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUnits) + System.Text.Encoding.Default.GetByteCount(pDosage))); 
                             //显示药品规格和药品计量单位
-                            strPconetnt = strPconetnt + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
+                            strPrintContent = strPrintContent + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
                         }
                     }
                 }
@@ -180,28 +180,28 @@ namespace ELBEREX.EMRDoctOrder
                     if (Convert.ToDecimal(pDosage) == 0)
                     {
                         //计算对比打印内容长度
-                        strPconetnt = strPconetnt + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUntis;
-                        strPconetnt = strPconetnt + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
-                        strPconetnt = strPconetnt + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUntis) + System.Text.Encoding.Default.GetByteCount(pDosage))) + this.getSpace(8); 
-                        strPconetnt = strPconetnt + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
+                        strPrintContent = strPrintContent + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUnits;
+                        strPrintContent = strPrintContent + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
+                        strPrintContent = strPrintContent + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUnits) + System.Text.Encoding.Default.GetByteCount(pDosage))) + this.getSpace(8); 
+                        strPrintContent = strPrintContent + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
                     }
                     else
                     {
-                        strPconetnt = strPconetnt + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUntis;
-                        strPconetnt = strPconetnt + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
-                        strPconetnt = strPconetnt + pDosage + "×" + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUntis) + System.Text.Encoding.Default.GetByteCount(pDosage))); 
+                        strPrintContent = strPrintContent + pName + this.getSpace(20 - Math.Min(19, System.Text.Encoding.Default.GetByteCount(pName))) + strSpec + "×" + pAmount + pUnits;
+                        strPrintContent = strPrintContent + this.getSpace(14 - Math.Min(9, System.Text.Encoding.Default.GetByteCount(strSpec)) - Math.Min(4, System.Text.Encoding.Default.GetByteCount(pAmount)));
+                        strPrintContent = strPrintContent + pDosage + "×" + pDosageUnits + this.getSpace(10 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pDosageUnits) + System.Text.Encoding.Default.GetByteCount(pUnits) + System.Text.Encoding.Default.GetByteCount(pDosage))); 
                         //显示药品规格和药品计量单位
-                        strPconetnt = strPconetnt + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
+                        strPrintContent = strPrintContent + pAdministration + this.getSpace(8 - Math.Min(7, System.Text.Encoding.Default.GetByteCount(pAdministration))) + pFrequency;
                     }
                 }
                 // Only non-empty lines take a slot, which keeps the slots filled in order with no
                 // gaps.
-                if (strPconetnt.Length > 0)
+                if (strPrintContent.Length > 0)
                 {
-                    dtPre.Rows[preNum][1] = strPconetnt;
+                    dtPre.Rows[preNum][1] = strPrintContent;
                     preNum ++;
                 }
-                prtDrugText = prtDrugText+strPconetnt;
+                prtDrugText = prtDrugText+strPrintContent;
                 if (prtDrugText.Length>0)
                 {
                     // A sheet is printed after every fifth counted line, and also after the last
@@ -255,13 +255,13 @@ namespace ELBEREX.EMRDoctOrder
         {
             if (e.KeyCode == Keys.F9)
             {
-                codeStruc m_inputdiagDictAdaper = new codeStruc();
-                m_inputdiagDictAdaper = EmrSysPubFunction.openCodeInput("diag", "");
+                codeStruc codeDiag = new codeStruc();
+                codeDiag = EmrSysPubFunction.openCodeInput("diag", "");
                 // Only a non-empty chosen name replaces the diagnosis; if the lookup is cancelled,
                 // the current text is kept.
-                if (m_inputdiagDictAdaper.codename.Length > 0)
+                if (codeDiag.codename.Length > 0)
                 {
-                    txtDiagnose.Text = m_inputdiagDictAdaper.codename;
+                    txtDiagnose.Text = codeDiag.codename;
                 }
             }
         }

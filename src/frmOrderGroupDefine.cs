@@ -1118,7 +1118,7 @@ namespace ELBEREX.EMRDoctOrder
         /// </summary>
         /// <param name="strKey"></param>
         /// <returns></returns>
-        private string getAppSettings(string strKey, string strDefaultVale)
+        private string getAppSettings(string strKey, string strDefaultValue)
         {
             // The key lookup ignores case by upper-casing both sides; the first matching key wins,
             // and the default is returned when none matches.
@@ -1134,7 +1134,7 @@ namespace ELBEREX.EMRDoctOrder
                     return tValue;
                 }
             }
-            return strDefaultVale;
+            return strDefaultValue;
         }
         /// <summary>
         /// //得到医嘱是否有收费项目
@@ -2383,10 +2383,10 @@ namespace ELBEREX.EMRDoctOrder
             }
 
         }
-        private decimal f_conversion_units(string source, string distination)
+        private decimal f_conversion_units(string source, string destination)
         {
             // Identical units (compared without case) need no lookup.
-            if (source.ToUpper() == distination.ToUpper()) return 1;
+            if (source.ToUpper() == destination.ToUpper()) return 1;
             string strSql, strBase_Units_1, strBase_Units_2;
             decimal dConversion_Ratio_1, dConversion_Ratio_2;
             strSql = "SELECT base_units,conversion_ratio FROM dosage_units_dict where dosage_units='" + source.Replace("'", "''") + "'";
@@ -2400,7 +2400,7 @@ namespace ELBEREX.EMRDoctOrder
             dConversion_Ratio_1 = Convert.ToDecimal(dr["conversion_ratio"].ToString());
             strBase_Units_1 = dr["base_units"].ToString();
 
-            strSql = "SELECT base_units,conversion_ratio FROM dosage_units_dict where dosage_units='" + distination.Replace("'", "''") + "'";
+            strSql = "SELECT base_units,conversion_ratio FROM dosage_units_dict where dosage_units='" + destination.Replace("'", "''") + "'";
             ds = DALUseSpecial.Query(strSql, m_strDBConnet);
             if (ds.Tables.Count == 0) return -1;
             if (ds.Tables[0].Rows.Count != 1) return -1;
@@ -2457,10 +2457,10 @@ namespace ELBEREX.EMRDoctOrder
                                     {
                                         if (dtTemp.Rows[0]["dose_per_unit"] != DBNull.Value && dtTemp.Rows[0]["dose_per_unit"].ToString() != "")
                                         {
-                                            decimal dPrice = Convert.ToDecimal(dtTemp.Rows[0]["dose_per_unit"].ToString()) * dConversion_Ratio;
-                                            if (dPrice > 0)
+                                            decimal dDosePerUnit = Convert.ToDecimal(dtTemp.Rows[0]["dose_per_unit"].ToString()) * dConversion_Ratio;
+                                            if (dDosePerUnit > 0)
                                             {
-                                                decimal dAmount = dQty / dPrice;
+                                                decimal dAmount = dQty / dDosePerUnit;
                                                 if (Convert.ToInt32(dAmount) >= 10)
                                                 {
                                                     MessageBox.Show("请注意药品的用量!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
