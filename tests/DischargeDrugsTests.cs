@@ -1,4 +1,4 @@
-// Jobs 16 to 19: the discharge drugs panel (XtraUCDrugInpatientTaken) for patient P0001, visit 1,
+// The discharge drugs panel (XtraUCDrugInpatientTaken) for patient P0001, visit 1,
 // hosted as the EMR main program hosts it; printed sheets are read back from the CUPS-PDF queue.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Test helpers: the sample data and the signed-in user, the forms' private members, and answers
-// to the modal dialogs (message boxes and the module's own dialogs) that a job opens.
+// to the modal dialogs (message boxes and the module's own dialogs) that the forms open.
 using System;
 using System.Collections.Generic;
 using System.Data;

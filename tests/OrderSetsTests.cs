@@ -1,4 +1,4 @@
-// Jobs 1 to 15: the order sets window (frmOrderGroupDefine) on the sample data, driven through its
+// The order sets window (frmOrderGroupDefine) on the sample data, driven through its
 // own handlers as the grid and the buttons call them.
 using System;
 using System.Collections.Generic;
