@@ -15,7 +15,9 @@ if [ ! -s "$data/PG_VERSION" ]; then
     as_pg "$bin/initdb" -D "$data" -E UTF8 --locale=C.UTF-8 -A scram-sha-256 -U postgres --pwfile="$data.pw" >/dev/null
     rm -f "$data.pw"
 fi
-if ! as_pg "$bin/pg_ctl" -D "$data" status >/dev/null 2>&1; then
+if ! pg_isready -q -h 127.0.0.1 -p "$port"; then
+    # No server answers: lock files left by one that is gone may name a live process of another program.
+    rm -f "$data/postmaster.pid" "$data"/.s.PGSQL.*
     as_pg "$bin/pg_ctl" -D "$data" -l "$data/server.log" -w \
         -o "-c listen_addresses=127.0.0.1 -c port=$port -c unix_socket_directories=$data" start >/dev/null
 fi
